@@ -92,6 +92,7 @@ public class JobsTests : Play {
 		Run("wait 3.5");
 		Assert.Equal(time, Find<GUIText>("Time").text);
 		Assert.Equal("NextUnlock", Find<GUITexture>("NextButton(Clone)").texture.name);
+		Assert.Null(GameObject.Find("BadPushed"));
 		Assert.InRange(star.GetComponent<GUITexture>().color.a, 0.4f, 0.6f);
 		Assert.InRange(star.transform.localScale.x, 0.34f, 0.35f);
 		Assert.True(star.GetComponent<AudioSource>().isPlaying);
