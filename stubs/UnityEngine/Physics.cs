@@ -47,8 +47,9 @@ namespace UnityEngine {
 					if (body != null) {
 						go.transform.position += body.velocity * Time.deltaTime;
 					}
-					if (go.GetComponent<Collider>() != null) {
-						colliders.Add(go.GetComponent<Collider>());
+					Collider collider = go.GetComponent<Collider>();
+					if (collider != null) {
+						colliders.Add(collider);
 					}
 				}
 			}
