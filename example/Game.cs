@@ -130,7 +130,7 @@ public class Game {
 			Click(argument);
 		} else if (line.Trim() == "key Escape") {
 			Input.escapeHeld = true;
-			Engine.Frame();
+			Run("wait 0.1");
 			Input.escapeHeld = false;
 			Engine.Frame();
 		} else if (words[0] == "answer") {

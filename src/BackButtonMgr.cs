@@ -10,8 +10,8 @@ public class BackButtonMgr : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// GetKey is true every frame Escape is held, so this can repeat until the scene changes.
-		if (Input.GetKey(KeyCode.Escape))
+		// GetKeyDown is true only on the frame Escape goes down, so a held key goes back once.
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			OnMouseUp();
 		}

@@ -265,7 +265,7 @@ public class MainSingleton {
 				PlayerPrefs.SetInt("IsLevelAchieved"+ GetCurrentWorld() + "_" + GetCurrentLevel(),2);
 				GameCenterELTANIX.ReportAchievement ("first_gold_star",100.0f);
 			}
-			else{
+			else if(PlayerPrefs.GetInt("IsLevelAchieved"+ GetCurrentWorld() + "_" + GetCurrentLevel()) != 2){
 				PlayerPrefs.SetInt("IsLevelAchieved"+ GetCurrentWorld() + "_" + GetCurrentLevel(),1);
 			}
 			PlayerPrefs.SetInt("IsWorldAchieved"+ GetCurrentWorld() ,CheckWorldComplete(GetCurrentWorld()));
@@ -357,7 +357,7 @@ public class MainSingleton {
 	}
 
 	/// <summary>
-	/// Stores the state of worlds 1-4. gold_king is reported when no world is at state 0 or 1.
+	/// Stores the state of worlds 1-4. gold_king is reported when no world is at state 0, 1 or 3.
 	/// silver_king is reported when no world is at state 0 or 3.
 	/// </summary>
 	public void UpdateWorldMedals()
@@ -366,7 +366,7 @@ public class MainSingleton {
 		bool havesilver = true;
 		for (int i = 1; i < 5; i++) {
 			int state = CheckWorldComplete(i);
-			if(state ==1){
+			if(state ==1 || state ==3){
 				haveknight = false;
 			}
 			if(state ==3){

@@ -74,7 +74,8 @@ public class NextButtonMgr : MonoBehaviour {
 		
 		if (currentLevel < MainSingleton.mTotalLevel)
 		{
-			Application.LoadLevel("Level" + MainSingleton.GetSingleton().GetCurrentWorld()+ "_" + (currentLevel+1));
+			// World 0 means none chosen; its levels are world 1's, as in level select.
+			Application.LoadLevel("Level" + System.Math.Max(MainSingleton.GetSingleton().GetCurrentWorld(), 1)+ "_" + (currentLevel+1));
 			MainSingleton.GetSingleton().SetCurrentLevel(currentLevel+1);
 		}
 		else

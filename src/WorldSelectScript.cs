@@ -66,7 +66,7 @@ public class WorldSelectScript : MonoBehaviour
 				StartCoroutine(LoadLevelSelect());
 			}
 		}
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.Quit();
 		}

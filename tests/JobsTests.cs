@@ -62,10 +62,12 @@ public class JobsTests : Play {
 	public void BackGoesUpAScreenAndEscapeOnWorldsQuits() {
 		Start("WorldSelect");
 		Run(ToLevel1_1);
-		Run("key Escape");
+		Run("click BackButton");
 		Assert.Equal("LevelSelect", Application.loadedLevelName);
 		Assert.Equal(0, MainSingleton.GetSingleton().GetCurrentLevel());
-		Run("click BackButton");
+		Run("click Level1", "wait 4.5", "key Escape");
+		Assert.Equal("LevelSelect", Application.loadedLevelName);
+		Run("key Escape");
 		Assert.Equal("WorldSelect", Application.loadedLevelName);
 		Assert.Equal(0, MainSingleton.GetSingleton().GetCurrentWorld());
 		Assert.False(Application.quitRequested);
@@ -96,6 +98,9 @@ public class JobsTests : Play {
 		Assert.InRange(star.GetComponent<GUITexture>().color.a, 0.4f, 0.6f);
 		Assert.InRange(star.transform.localScale.x, 0.34f, 0.35f);
 		Assert.True(star.GetComponent<AudioSource>().isPlaying);
+		Run("click RetryButton", "wait 3", "click BadClick", "click BadSmoke", "wait 6");
+		Assert.NotNull(GameObject.Find("SilverStar(Clone)"));
+		Assert.Equal(2, PlayerPrefs.GetInt("IsLevelAchieved1_1"));
 	}
 
 	[Fact]

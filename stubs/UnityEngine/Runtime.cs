@@ -26,10 +26,14 @@ namespace UnityEngine {
 		public static Touch[] touches = new Touch[0];
 		static bool heldBefore;
 		static bool held;
+		static bool escapeBefore;
+		static bool escape;
 
 		internal static void NextFrame() {
 			heldBefore = held;
 			held = mouseHeld;
+			escapeBefore = escape;
+			escape = escapeHeld;
 		}
 
 		internal static bool mouseWentUp {
@@ -44,8 +48,8 @@ namespace UnityEngine {
 			return held && !heldBefore;
 		}
 
-		public static bool GetKey(KeyCode key) {
-			return escapeHeld;
+		public static bool GetKeyDown(KeyCode key) {
+			return escape && !escapeBefore;
 		}
 
 		public static int touchCount {
