@@ -79,7 +79,7 @@ public class LevelSelectScript : MonoBehaviour
 	{
 		if (Input.GetMouseButton(0))
 		{
-			if (((GUIElement)GetComponent("GUITexture")).HitTest(Input.mousePosition) && m_bActive)
+			if (GetComponent<GUITexture>().HitTest(Input.mousePosition) && m_bActive)
 			{
 				StartCoroutine(LoadLevel());
 			}

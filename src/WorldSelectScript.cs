@@ -61,7 +61,7 @@ public class WorldSelectScript : MonoBehaviour
 	{
 		if (Input.GetMouseButton(0))
 		{
-			if (((GUIElement)GetComponent("GUITexture")).HitTest(Input.mousePosition) && m_bActive)
+			if (GetComponent<GUITexture>().HitTest(Input.mousePosition) && m_bActive)
 			{
 				StartCoroutine(LoadLevelSelect());
 			}

@@ -71,10 +71,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public Component GetComponent(string type) {
-			return components.Find(component => component.GetType().Name == type);
-		}
-
 		public static GameObject Find(string name) {
 			return Engine.objects.Find(go => go.name == name && go.activeInHierarchy);
 		}
@@ -108,10 +104,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : Component {
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(string type) {
-			return gameObject.GetComponent(type);
 		}
 
 		internal object MemberwiseCloneOf() {
