@@ -37,7 +37,7 @@ public class DeleteSave : MonoBehaviour {
 		// missing key.
 		for(int i = 1 ; i < 5 ; i++)
 		{
-			for(int j = 1 ; j < 10 ; j ++)
+			for(int j = 1 ; j < MainSingleton.mTotalLevel + 1 ; j ++)
 			{
 				PlayerPrefs.SetInt("IsLevelAchieved" + i + "_" + j, 0);
 			}

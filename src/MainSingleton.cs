@@ -315,7 +315,7 @@ public class MainSingleton {
 			}
 		}
 		
-		if (nbLevelGold == 9)
+		if (nbLevelGold == mTotalLevel)
 		{
 			if(world ==1){
 				GameCenterELTANIX.ReportAchievement("world1_gold",100.0f);
@@ -332,7 +332,7 @@ public class MainSingleton {
 			return(2);
 		}
 
-		if  (nbLevelGold + nbLevelSilver == 9){
+		if  (nbLevelGold + nbLevelSilver == mTotalLevel){
 
 			if(world ==1){
 				GameCenterELTANIX.ReportAchievement("world1_silver",100.0f);
@@ -350,7 +350,7 @@ public class MainSingleton {
 			return(1);
 		}
 
-		if  (nbLevelGold + nbLevelSilver + nbLevelTarget == 9){
+		if  (nbLevelGold + nbLevelSilver + nbLevelTarget == mTotalLevel){
 			return(3);
 		}
 		return 0;
