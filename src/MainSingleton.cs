@@ -301,7 +301,7 @@ public class MainSingleton {
 	{
 		int nbLevelSilver = 0;
 		int nbLevelGold = 0;
-		int nbLevelTarget = 0;
+		int nbLevelCredit = 0;
 		for (int i = 1; i < mTotalLevel+1; i++) {
 			int stateLevel = PlayerPrefs.GetInt ("IsLevelAchieved"+ world + "_" + i);
 			if(stateLevel ==1){
@@ -311,7 +311,7 @@ public class MainSingleton {
 				nbLevelGold++;
 			}
 			else if(stateLevel ==3){
-				nbLevelTarget++;
+				nbLevelCredit++;
 			}
 		}
 		
@@ -350,7 +350,7 @@ public class MainSingleton {
 			return(1);
 		}
 
-		if  (nbLevelGold + nbLevelSilver + nbLevelTarget == mTotalLevel){
+		if  (nbLevelGold + nbLevelSilver + nbLevelCredit == mTotalLevel){
 			return(3);
 		}
 		return 0;
@@ -362,24 +362,24 @@ public class MainSingleton {
 	/// </summary>
 	public void UpdateWorldMedals()
 	{
-		bool haveknight = true;
+		bool havegold = true;
 		bool havesilver = true;
 		for (int i = 1; i < 5; i++) {
 			int state = CheckWorldComplete(i);
 			if(state ==1 || state ==3){
-				haveknight = false;
+				havegold = false;
 			}
 			if(state ==3){
 				havesilver = false;
 			}
 			if(state ==0){
-				haveknight = false;
+				havegold = false;
 				havesilver = false;
 			}
 			PlayerPrefs.SetInt("IsWorldAchieved"+ i , state);
 		}
 
-		if(haveknight){
+		if(havegold){
 			GameCenterELTANIX.ReportAchievement("gold_king",100.0f);
 		}
 
